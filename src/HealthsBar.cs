@@ -30,6 +30,7 @@ public class HealthsBar : MonoBehaviour
         gethp= gameObject.GetComponent<DamageManager>().HP;
         // Current HP over the HP captured in Start; for example, 40 of 100 gives a fill of 0.4.
         healthBar.fillAmount = gethp / MaxHealth;
+        StopCoroutine("healthoff");
         StartCoroutine("healthoff");
     }
     IEnumerator healthoff() {

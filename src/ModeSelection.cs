@@ -80,17 +80,20 @@ public class ModeSelection : MonoBehaviour
     {
         counter = 0;
         // Each mode sets the first scene index of its block, matching the 2, 12 and 22 offsets in
-        // LevelSelection.
+        // LevelSelection, and selects that first level.
         LevelSelection.leveltoload = 2;
+        LevelSelection.counter = 0;
     }
     public void Level2()
     {
         counter = 1;
         LevelSelection.leveltoload = 12;
+        LevelSelection.counter = 0;
     }
     public void Level3()
     {
         counter = 2;
         LevelSelection.leveltoload = 22;
+        LevelSelection.counter = 0;
     }
 }

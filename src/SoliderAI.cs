@@ -33,6 +33,7 @@ public class SoliderAI : MonoBehaviour
     public static bool isEnemyHitDown = false;
     public int random;
     bool Attacked;
+    bool hitDelayStarted;
     int index;
     public WeaponLauncher WeaponSystem;
     void Start()
@@ -71,12 +72,16 @@ public class SoliderAI : MonoBehaviour
      void Update()
     {
         
-        // A hit takes priority over all movement. A new delay coroutine starts on every frame the
-        // flag stays true.
+        // A hit takes priority over all movement. One delay coroutine starts per hit and clears
+        // the flag.
         if (GetComponent<DamageManager>().hit.Equals(true))
         {
             model.GetComponent<Animation>().Play(hit.name);
-            StartCoroutine(hitAnimationdelay());
+            if (!hitDelayStarted)
+            {
+                hitDelayStarted = true;
+                StartCoroutine(hitAnimationdelay());
+            }
         }else
         if (Vector3.Distance(playerForDist.position, EnemyForDist.position) <= ActivationDistance)
         {
@@ -226,6 +231,7 @@ public class SoliderAI : MonoBehaviour
         // Clears the hit flag 2 seconds after the hit, so the soldier resumes its normal
         // behaviour.
         GetComponent<DamageManager>().hit = false;
+        hitDelayStarted = false;
     }
     private void PlayAudioClip(AudioClip clip, Vector3 position, float volume)
     {

@@ -90,6 +90,12 @@ public class LevelTests : SceneTest
         Assert.True(damage.hit);
         Scenes.Run(0.1f);
         Assert.False(damage.hit);
+        Scenes.Run(0.5f);
+        damage.hit = true;
+        Scenes.Run(1.9f);
+        Assert.True(damage.hit);
+        Scenes.Run(0.1f);
+        Assert.False(damage.hit);
     }
 
     [Fact]

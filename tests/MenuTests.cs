@@ -134,6 +134,11 @@ public class MenuTests : SceneTest
         menu.BackLevelSelection();
         Assert.Empty(Shown(menu.Modes));
         Assert.True(menu.Modeselection.activeSelf);
+        menu.Modeselection.GetComponent<ModeSelection>().Level2();
+        menu.nextButton();
+        Scenes.Run(Frame);
+        Assert.Equal((0, 12), (LevelSelection.counter, LevelSelection.leveltoload));
+        Assert.Equal(new[] { 0 }, Shown(levels.LevelsDescriptions));
     }
 
     [Fact]

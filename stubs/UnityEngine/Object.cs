@@ -85,8 +85,15 @@ namespace UnityEngine
     {
         internal bool started;
 
-        public Coroutine StartCoroutine(string methodName, object value = null) =>
-            StartCoroutine((IEnumerator)Engine.Call(this, methodName, value == null ? null : new[] { value }));
+        public Coroutine StartCoroutine(string methodName, object value = null)
+        {
+            var coroutine = StartCoroutine((IEnumerator)Engine.Call(this, methodName, value == null ? null : new[] { value }));
+            coroutine.methodName = methodName;
+            return coroutine;
+        }
+
+        public void StopCoroutine(string methodName) =>
+            Engine.coroutines.RemoveAll(c => c.owner == this && c.methodName == methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -110,7 +117,8 @@ namespace UnityEngine
     /// <summary>A running coroutine: null waits one frame, WaitForSeconds its time in scaled seconds.</summary>
     public sealed class Coroutine
     {
-        readonly MonoBehaviour owner;
+        internal readonly MonoBehaviour owner;
+        internal string methodName;
         readonly IEnumerator routine;
         float secondsLeft;
         int yieldedInFrame = -1;
