@@ -103,12 +103,8 @@ public class SoliderAI : MonoBehaviour
                 // Zeroing pitch and roll keeps the soldier upright when the player is higher or
                 // lower.
                 _me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
-                Vector3 newPos;
-                // Forward motion in world space; scaled by deltaTime below, it is localSpeed units
-                // per second.
-                newPos = _me.TransformDirection(0, 0, localSpeed);
-
-                GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z) + newPos * Time.deltaTime);
+                // Forward motion in world space, localSpeed units per second.
+                GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + _me.TransformDirection(0, 0, localSpeed) * Time.deltaTime);
 
                 model.GetComponent<Animation>().Play(moveAnim.name);
                 
@@ -202,10 +198,7 @@ public class SoliderAI : MonoBehaviour
 
 
         _me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
-        Vector3 newPos;
-        newPos = _me.TransformDirection(0, 0, localSpeed);
-
-        GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z) + newPos * Time.deltaTime);
+        GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + _me.TransformDirection(0, 0, localSpeed) * Time.deltaTime);
 
 
     }
